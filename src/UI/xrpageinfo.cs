@@ -1,4 +1,3 @@
-using DevExpress.XtraReports.Design;
 
 namespace DevExpress.XtraReports.UI {
     [

@@ -1,5 +1,4 @@
 using System.Text;
-using Design = DevExpress.XtraReports.Design;
 using DevExpress.XtraReports.Localization;
 using DevExpress.XtraReports.Native;
 using DevExpress.XtraReports.Serialization;
