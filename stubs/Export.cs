@@ -45,7 +45,7 @@ namespace DevExpress.XtraPrinting.Export.Web {
             cell.Wrap = (format.FormatFlags & StringFormatFlags.NoWrap) == 0;
         }
         public static void ApplyPadding(TableCell cell, PaddingInfo padding) {
-            RectangleF p = GraphicsUnitConverter.Convert(RectangleF.FromLTRB(padding.Left, padding.Top, padding.Right, padding.Bottom), padding.Dpi, GraphicsDpi.Pixel);
+            RectangleF p = GraphicsUnitConverter.Convert(padding, GraphicsDpi.Pixel);
             cell.Style["padding"] = string.Format("{0:0}px {1:0}px {2:0}px {3:0}px", p.Top, p.Right, p.Bottom, p.Left);
         }
     }

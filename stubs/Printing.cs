@@ -52,6 +52,10 @@ namespace DevExpress.XtraPrinting {
     public static class GraphicsUnitConverter {
         public static float Convert(float value, float fromDpi, float toDpi) { return value * toDpi / fromDpi; }
         public static int Convert(int value, float fromDpi, float toDpi) { return (int)System.Math.Round(Convert((float)value, fromDpi, toDpi)); }
+        // The padding's sides as the rectangle's Left, Top, Right, Bottom.
+        public static RectangleF Convert(PaddingInfo padding, float toDpi) {
+            return Convert(RectangleF.FromLTRB(padding.Left, padding.Top, padding.Right, padding.Bottom), padding.Dpi, toDpi);
+        }
         public static RectangleF Convert(RectangleF rect, float fromDpi, float toDpi) {
             return new RectangleF(Convert(rect.X, fromDpi, toDpi), Convert(rect.Y, fromDpi, toDpi), Convert(rect.Width, fromDpi, toDpi), Convert(rect.Height, fromDpi, toDpi));
         }

@@ -76,7 +76,8 @@ public class ReportTests {
         report.Controls.Add(panel);
         Assert.True(Ink(report).IsEmpty);
         panel.Site = new DesignSite();
-        Assert.True(new Rectangle(96, 96, 288, 72).Contains(Ink(report)) && !Ink(report).IsEmpty);
+        Rectangle hint = Ink(report);
+        Assert.True(!hint.IsEmpty && new Rectangle(96, 96, 288, 72).Contains(hint));
         panel.Controls.Add(new XRPageInfo { Left = 200, Top = 20, Padding = new PaddingInfo(50, 0, 10, 0, 100) });
         // Its client area less the padding: 350 to 400 by 130 to 145 hundredths.
         Assert.True(Rectangle.FromLTRB(336, 124, 384, 140).Contains(Ink(report)));

@@ -138,7 +138,6 @@ namespace DevExpress.XtraReports.UI {
             cell[BrickViewDataKind.TableCellValue] = Text;
             return new BrickViewData[] { cell };
         }
-        // Cell values of the control and its children.
         internal void AddCellValues(System.Collections.Generic.List<string> values, ControlViewData data, bool rtf) {
             foreach (BrickViewData cell in rtf ? GetRtfData(data, data.Bounds, null) : GetXlsData(data, data.Bounds, null))
                 values.Add(System.Convert.ToString(cell[BrickViewDataKind.TableCellValue]));
@@ -147,7 +146,7 @@ namespace DevExpress.XtraReports.UI {
         }
 
         protected RectangleF ApplyPadding(RectangleF rect, GraphicsUnit unit, PaddingInfo padding) {
-            RectangleF p = GraphicsUnitConverter.Convert(RectangleF.FromLTRB(padding.Left, padding.Top, padding.Right, padding.Bottom), padding.Dpi, GraphicsDpi.UnitToDpi(unit));
+            RectangleF p = GraphicsUnitConverter.Convert(padding, GraphicsDpi.UnitToDpi(unit));
             return RectangleF.FromLTRB(rect.Left + p.Left, rect.Top + p.Top, rect.Right - p.Right, rect.Bottom - p.Bottom);
         }
         protected RectangleF ApplyOffset(RectangleF rect, GraphicsUnit unit) {

@@ -22,8 +22,7 @@ namespace DevExpress.XtraReports.Web {
 		#endregion
 		#region methods
 		protected object GetProperty(string name, object defaultValue) {
-			object value = viewState[name];
-			return value != null ? value : defaultValue;
+			return viewState[name] ?? defaultValue;
 		}
 		protected void SetProperty(string name, object value, object defaultValue) {
 			if(Equals(value, defaultValue))
