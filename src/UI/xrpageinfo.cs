@@ -91,7 +91,7 @@ namespace DevExpress.XtraReports.UI {
             base.DeserializeProperties(serializer);
             // Missing entries fall back to the same defaults as the field initializers, so older
             // layouts load unchanged.
-            pageInfo = (DevExpress.XtraPrinting.PageInfo)(object)serializer.DeserializeEnum("PageInfo", typeof(DevExpress.XtraPrinting.PageInfo), DevExpress.XtraPrinting.PageInfo.NumberOfTotal);
+            pageInfo = (DevExpress.XtraPrinting.PageInfo)serializer.DeserializeEnum("PageInfo", typeof(DevExpress.XtraPrinting.PageInfo), DevExpress.XtraPrinting.PageInfo.NumberOfTotal);
             format = serializer.DeserializeString("Format", "");
             startPageNumber = serializer.DeserializeInteger("StartPageNumber", 1);
         }
