@@ -13,7 +13,7 @@ namespace DevExpress.XtraReports.Web {
 	public sealed class ReportToolbarItemCollection : StateObjectCollection {
 		#region Properties        
 		[Description("Provides indexed access to individual items in the collection.")]
-		public ReportToolbarItem this[int index] {
+		public new ReportToolbarItem this[int index] {
 			get { return (ReportToolbarItem)base[index]; }
 		}
 		#endregion
