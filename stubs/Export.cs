@@ -7,8 +7,6 @@ namespace DevExpress.XtraPrinting.Export {
 
     public class BrickViewData {
         System.Collections.Hashtable values = new System.Collections.Hashtable();
-        public BrickViewData(Rectangle bounds) { Bounds = bounds; }
-        public Rectangle Bounds { get; private set; }
         public object this[BrickViewDataKind kind] {
             get { return values[kind]; }
             set { values[kind] = value; }

@@ -128,13 +128,13 @@ namespace DevExpress.XtraReports.UI {
         }
 
         protected virtual BrickViewData[] GetXlsData(ControlViewData data, Rectangle bounds, XtraPrinting.Export.XLS.XlsExportOptions xlsExportOptions) {
-            return GetCellData(bounds);
+            return GetCellData();
         }
         protected virtual BrickViewData[] GetRtfData(ControlViewData data, Rectangle bounds, XtraPrinting.Export.Rtf.RtfExportHelper rtfExportHelper) {
-            return GetCellData(bounds);
+            return GetCellData();
         }
-        BrickViewData[] GetCellData(Rectangle bounds) {
-            BrickViewData cell = new BrickViewData(bounds);
+        BrickViewData[] GetCellData() {
+            BrickViewData cell = new BrickViewData();
             cell[BrickViewDataKind.TableCellValue] = Text;
             return new BrickViewData[] { cell };
         }
